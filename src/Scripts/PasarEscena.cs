@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PasarEscena : MonoBehaviour
+{
+    void Start()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}
