@@ -57,13 +57,23 @@ public class ControlGeneral : MonoBehaviour
         }
         if (player1.player1 == true && Input.GetKeyDown(KeyCode.K) && agarroCajap1 == true)
         {
+            Pasar(ref danio, ref daniop2);
+            Pasar(ref critico, ref criticop2);
+            Pasar(ref vida, ref vidap2);
+            Pasar(ref velocidad, ref velocidadp2);
             Player2();
+            cv.enabled = false;
             agarroCajap1 = false;
         }
 
         if(player2.player2 == true && Input.GetKeyDown(KeyCode.F) && agarroCajap2 == true)
         {
+            Pasar(ref daniop2, ref danio);
+            Pasar(ref criticop2, ref critico);
+            Pasar(ref vidap2, ref vida);
+            Pasar(ref velocidadp2, ref velocidad);
             Player1();
+            cv2.enabled = false;
             agarroCajap2 = false;
         }
         if (player2.player2 == true && Input.GetKeyDown(KeyCode.G) && agarroCajap2 == true)
@@ -71,6 +81,12 @@ public class ControlGeneral : MonoBehaviour
             Player2();
             agarroCajap2 = false;
         }
+    }
+
+    void Pasar(ref int de, ref int a)
+    {
+        a += de;
+        de = 0;
     }
 
     public void Player1()
@@ -131,7 +147,7 @@ public class ControlGeneral : MonoBehaviour
     public void Player2()
     {
 
-        if (danio > 0)
+        if (daniop2 > 0)
         {
             player2.danioMinimo += daniop2;
             danioImagenp2.enabled = true;
@@ -142,7 +158,7 @@ public class ControlGeneral : MonoBehaviour
             player2.danioMinimo -= daniop2;
             daniop2 = 0;
         }
-        if (critico >= 0)
+        if (criticop2 > 0)
         {
             player2.critico += criticop2;
             criticoImagenp2.enabled = true;
@@ -152,7 +168,7 @@ public class ControlGeneral : MonoBehaviour
             player2.critico -= criticop2;
             criticop2  = 0;
         }
-        if (vida > 0)
+        if (vidap2 > 0)
         {
             player2.vida += vidap2;
             vidaImagenp2.enabled = true;
@@ -163,7 +179,7 @@ public class ControlGeneral : MonoBehaviour
             player2.vida -= vidap2;
             vidap2 = 0;
         }
-        if (velocidad >= 0)
+        if (velocidadp2 > 0)
         {
             player2.velocidad += velocidadp2;
             player2.velocidadNormal += velocidadp2;

@@ -155,6 +155,7 @@ public class Dinosaurio : MonoBehaviour
     {
         if (player1 == true && Input.GetKeyDown(KeyCode.P) && puedeAtacar == true)
         {
+            Critico();
             colider.SetActive(true);
             Invoke("DesactivarCollider", 1);
             puedeAtacar = false;
@@ -163,6 +164,7 @@ public class Dinosaurio : MonoBehaviour
         if (player2 == true && Input.GetKeyDown(KeyCode.C) && puedeAtacar == true)
         {
             puedeAtacar = false;
+            Critico();
             colider.SetActive(true);
             Invoke("DesactivarCollider", 1);
             audAtacarp2.PlayOneShot(sonidoGolpeFantasma);

@@ -43,6 +43,9 @@ public class boss : MonoBehaviour
         
         player2 = GameObject.FindGameObjectWithTag("player2").GetComponent<Transform>();
         aux = Random.RandomRange(0, 2);
+        distanciap1 = Vector3.Distance(transform.position, player1.position);
+        distanciap2 = Vector3.Distance(transform.position, player2.position);
+        ElegirPlayer();
     }
 
     // Update is called once per frame

@@ -8,7 +8,7 @@ public class danioColision : MonoBehaviour
 
     public bool bossVivo;
     // Start is called before the first frame update
-    void Start()
+    void Awake()
     {
         bossVivo = true;
         dinoEnemigo = null;
