@@ -191,6 +191,16 @@ public class PruebasJuego
         Jugar("55");
         Assert.Equal(200 - serpiente.danio, p1.vida + p2.vida);
         Assert.Equal(1, Veces("sonido veneno"));
+        Jugar("450");
+        Assert.Equal(100, System.Math.Max(p1.vida, p2.vida));
+        p1.vida = 0;
+        Jugar("");
+        for (int i = 0; i < 20; i++)
+        {
+            serpiente.objetivo = p1.transform;
+            Jugar("");
+            Assert.Same(p2.transform, serpiente.objetivo);
+        }
         serpiente.vida = 0;
         Jugar("");
         Assert.Empty(Programa.Todos<IASerpiente>());
@@ -269,6 +279,12 @@ public class PruebasJuego
         Assert.Equal((12f, 10f), (p1.velocidadNormal, p2.velocidadNormal));
         Assert.False(cg.cv2.enabled);
         Assert.Equal(0, cg.velocidad + cg.velocidadp2);
+        cg.vida = -30;
+        cg.vidap2 = -30;
+        cg.agarroCajap1 = true;
+        cg.agarroCajap2 = true;
+        Jugar("J G");
+        Assert.Equal((90, 90), (p1.vida, p2.vida));
     }
 
     [Fact]

@@ -100,7 +100,7 @@ public class ControlGeneral : MonoBehaviour
         }
         else
         {
-            player1.danioMinimo -= danio;
+            player1.danioMinimo += danio;
             danio = 0;
         }
 
@@ -112,7 +112,7 @@ public class ControlGeneral : MonoBehaviour
         }
         else
         {
-            player1.critico -= critico;
+            player1.critico += critico;
             critico = 0;
         }
 
@@ -124,7 +124,7 @@ public class ControlGeneral : MonoBehaviour
         }
         else
         {
-            player1.vida -= vida;
+            player1.vida += vida;
             vida = 0;
         }
         if (velocidad > 0)
@@ -136,9 +136,9 @@ public class ControlGeneral : MonoBehaviour
         }
         else
         {
-            player1.velocidad -= velocidad;
-            player1.velocidadNormal -= velocidad;
-            player1.velocidadCorrer -= velocidad;
+            player1.velocidad += velocidad;
+            player1.velocidadNormal += velocidad;
+            player1.velocidadCorrer += velocidad;
             velocidad = 0;
         }
         cv.enabled = false;
@@ -155,7 +155,7 @@ public class ControlGeneral : MonoBehaviour
         }
         else
         {
-            player2.danioMinimo -= daniop2;
+            player2.danioMinimo += daniop2;
             daniop2 = 0;
         }
         if (criticop2 > 0)
@@ -165,7 +165,7 @@ public class ControlGeneral : MonoBehaviour
              criticop2 = 0;
         }
         else {
-            player2.critico -= criticop2;
+            player2.critico += criticop2;
             criticop2  = 0;
         }
         if (vidap2 > 0)
@@ -176,7 +176,7 @@ public class ControlGeneral : MonoBehaviour
         }
         else
         {
-            player2.vida -= vidap2;
+            player2.vida += vidap2;
             vidap2 = 0;
         }
         if (velocidadp2 > 0)
@@ -188,9 +188,9 @@ public class ControlGeneral : MonoBehaviour
         }
         else
         {
-            player2.velocidad -= velocidadp2;
-            player2.velocidadNormal -= velocidadp2;
-            player2.velocidadCorrer -= velocidadp2;
+            player2.velocidad += velocidadp2;
+            player2.velocidadNormal += velocidadp2;
+            player2.velocidadCorrer += velocidadp2;
             velocidadp2 = 0;
         }
         cv2.enabled = false;

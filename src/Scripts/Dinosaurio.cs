@@ -77,9 +77,13 @@ public class Dinosaurio : MonoBehaviour
         numeroVida.text = vida.ToString();
         HUD();
         moverse();
-        ataqueNormal();
         Morir();
         StatsBasicos();
+    }
+
+    void Update()
+    {
+        ataqueNormal();
     }
 
     void Critico()

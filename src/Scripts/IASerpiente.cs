@@ -50,7 +50,18 @@ public class IASerpiente : MonoBehaviour
 
     void ElegirPlayer()
     {
-        aux = Random.RandomRange(0, 2);
+        if (objetivo == null)
+        {
+            aux = Random.RandomRange(0, 2);
+        }
+        if (player1 == null)
+        {
+            aux = 1;
+        }
+        if (player2 == null)
+        {
+            aux = 0;
+        }
 
         if (aux == 0)
         {

@@ -9,6 +9,21 @@ public class Object
 {
     public string name;
 
+    public static bool operator ==(Object a, Object b)
+    {
+        return ReferenceEquals(a, b) || Destruido(a) && Destruido(b);
+    }
+
+    public static bool operator !=(Object a, Object b)
+    {
+        return !(a == b);
+    }
+
+    static bool Destruido(Object objeto)
+    {
+        return objeto is null || objeto is GameObject g && g.destruido || objeto is Component c && c.gameObject.destruido;
+    }
+
     public static void Destroy(GameObject obj)
     {
         Motor.destruir.Add(obj);
