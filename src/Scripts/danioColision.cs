@@ -37,8 +37,8 @@ public class danioColision : MonoBehaviour
 
         if (otro.gameObject.CompareTag("serpiente"))
         {
-            boss dinoEnemigo = otro.gameObject.GetComponent<boss>();
-            dinoEnemigo.vida -= danio;
+            boss bossEnemigo = otro.gameObject.GetComponent<boss>();
+            bossEnemigo.vida -= danio;
         }
     }
 }
