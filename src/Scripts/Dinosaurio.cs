@@ -95,8 +95,8 @@ public class Dinosaurio : MonoBehaviour
     {
         if (player1 == true)
         {
-            float extj = Input.GetAxis("Horizontal");
-            float extm = Input.GetAxis("Vertical");
+            float giro = Input.GetAxis("Horizontal");
+            float avance = Input.GetAxis("Vertical");
 
             if (Input.GetKey(KeyCode.I))
             {
@@ -106,9 +106,9 @@ public class Dinosaurio : MonoBehaviour
             {
                 velocidad = velocidadNormal;
             }
-            if (extm != 0)
+            if (avance != 0)
             {
-                transform.Translate(Vector3.forward * extm * velocidad * Time.deltaTime);
+                transform.Translate(Vector3.forward * avance * velocidad * Time.deltaTime);
 
                 anim.Play(animacionCaminar);
                 audCaminarp1.clip = Sonidocaminar;
@@ -123,12 +123,12 @@ public class Dinosaurio : MonoBehaviour
                 }
     
             }
-            transform.Rotate(new Vector3(0, extj * velocidadMovimiento, 0));
+            transform.Rotate(new Vector3(0, giro * velocidadMovimiento, 0));
         }
         if (player2 == true)
         {
-            float extj = Input.GetAxis("Horizontal2");
-            float extm = Input.GetAxis("Vertical2");
+            float giro = Input.GetAxis("Horizontal2");
+            float avance = Input.GetAxis("Vertical2");
 
             if (Input.GetKey(KeyCode.B))
             {
@@ -138,9 +138,9 @@ public class Dinosaurio : MonoBehaviour
             {
                 velocidad = velocidadNormal;
             }
-            if (extm != 0)
+            if (avance != 0)
             {
-                transform.Translate(Vector3.forward * extm * velocidad * -1 * Time.deltaTime);
+                transform.Translate(Vector3.forward * avance * velocidad * -1 * Time.deltaTime);
                 anim.Play(animacionCaminar);
 
                 cont2 += 1 * Time.deltaTime;
@@ -152,7 +152,7 @@ public class Dinosaurio : MonoBehaviour
                 }
                 
             }
-            transform.Rotate(new Vector3(0, extj * velocidadMovimiento, 0));
+            transform.Rotate(new Vector3(0, giro * velocidadMovimiento, 0));
         }
     }
     void ataqueNormal()
